@@ -1,0 +1,96 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+public class ProfileScript : MonoBehaviour
+{
+
+    // Reference
+    public SoundManagerScript _SoundManagerScript;
+
+    // UI Part
+    public Text finalName_Text;
+    public InputField name_InputField;
+    public InputField age_InputField;
+    public InputField employeeNumber_InputField;
+
+
+    private void Start()
+    {
+        finalName_Text.text= PlayerPrefs.GetString("finalname");
+        name_InputField.text= PlayerPrefs.GetString("finalname");
+       // GetInt returns 0 for a key never saved, so 0 leaves the field blank.
+       if (PlayerPrefs.GetInt("finalage")!=0)
+        {
+            age_InputField.text= PlayerPrefs.GetInt("finalage").ToString();
+        }
+        if (PlayerPrefs.GetInt("employeenumber") != 0)
+        {
+            employeeNumber_InputField.text = PlayerPrefs.GetInt("employeenumber").ToString();
+        }
+        UIControl.instence.riderName_Text.text = PlayerPrefs.GetString("finalname");
+    }
+
+    private void Update()
+    {
+        // Tab moves focus forward: name to age, then age to employee number.
+        if (Input.GetKeyDown(KeyCode.Tab))
+        {
+            if (name_InputField.isFocused)
+            {
+                age_InputField.Select();
+            }
+            if (age_InputField.isFocused)
+            {
+                employeeNumber_InputField.Select();
+            }
+        }
+    }
+    /// <summary>
+    /// Mirrors the name field into the preview text on each edit without saving it.
+    /// </summary>
+    public void ChangeNameContinusly()
+    {
+        finalName_Text.text = name_InputField.text;
+    }
+    public void SaveChanges()
+    {
+        _SoundManagerScript.PlayAudioClip("buttonClick");
+        UIControl.instence._SoundManagerScript.PlayAudioClip("buttonClick");
+        // Empty fields keep their previously saved value. Age and employee number go through
+        // int.Parse, which throws on non-numeric or out-of-range text.
+        if (name_InputField.text !=string.Empty)
+        {
+            PlayerPrefs.SetString("finalname", name_InputField.text);
+        }
+        if (age_InputField.text != string.Empty)
+        {
+            PlayerPrefs.SetInt("finalage", int.Parse( age_InputField.text));
+        }
+        if (employeeNumber_InputField.text != string.Empty)
+        {
+            PlayerPrefs.SetInt("employeenumber", int.Parse(employeeNumber_InputField.text));
+        }
+        UIControl.instence.riderName_Text.text = PlayerPrefs.GetString("finalname");
+        CloseProfileDialog();
+    }
+    public void CloseProfileDialog()
+    {
+        _SoundManagerScript.PlayAudioClip("buttonClick");
+        UIControl.instence._SoundManagerScript.PlayAudioClip("buttonClick");
+        // Plays the show animation backwards from its last frame at 1.5x speed, so the dialog
+        // slides out.
+        UIControl.instence.profile_Animation["ProfileShowing"].speed = -1.5f;
+        UIControl.instence.profile_Animation["ProfileShowing"].time =
+            UIControl.instence.profile_Animation["ProfileShowing"].length;
+        UIControl.instence.profile_Animation.Play();
+        StartCoroutine(CloseDelay());
+    }
+    IEnumerator CloseDelay()
+    {
+        // The wait is the clip length minus 0.3 s, but the reverse play runs 1.5x fast. For
+        // example, a 1 s clip reverses in about 0.67 s and the dialog is hidden at 0.7 s.
+        yield return new WaitForSeconds(UIControl.instence.profile_Animation["ProfileShowing"].length-0.3f);
+        UIControl.instence.profileDialog_UI.SetActive(false);
+    }
+}
