@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour {
         }
 
         // "selectedcar" is 1-based and must lie between 1 and the length of the three parallel
-        // vehicle arrays. An unset key reads 0, and indexing at -1 throws.
+        // vehicle arrays. UIControl.Awake equips ride 1 on the first launch.
         GameConstants.carNo = PlayerPrefs.GetInt("selectedcar");
         currentVehicle_UI = vehicles_UI[GameConstants.carNo - 1];
         currentVehicle_Camera = vehicles_Camers[GameConstants.carNo - 1];

@@ -62,7 +62,7 @@ public class LevelSelectionScript : MonoBehaviour {
             currentLevelNumber = GameConstants.levelNo;
         }
 
-        // An unset key reads 0, which leaves every order locked and every level button rejected.
+        // UIControl.Awake unlocks order 1 on the first launch; deliveries unlock the others.
         UnLockedLevelNumber = PlayerPrefs.GetInt("unlocklevel");
         Debug.Log(UnLockedLevelNumber);
         RemoveLockImages();

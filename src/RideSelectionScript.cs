@@ -65,7 +65,7 @@ public class RideSelectionScript : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        // Starts as the equipped car. This is 0 when nothing has been equipped yet.
+        // Starts as the equipped car; UIControl.Awake equips car 1 on the first launch.
         currentCar = PlayerPrefs.GetInt("selectedcar");
         // Highest valid index into Cars, used as an inclusive loop bound.
         carlen = Cars.Length-1;

@@ -43,8 +43,7 @@ public class SettingScript : MonoBehaviour {
                 QualitySettings.SetQualityLevel(2);
                 break;
         }
-        // GetInt returns 0 for keys never saved, so music and sound both start off on first
-        // launch.
+        // UIControl.Awake turns music and sound on at the first launch.
         if (PlayerPrefs.GetInt("music")==1)
         {
             musicToggle.isOn = true;

@@ -22,6 +22,17 @@ public class UIControl : MonoBehaviour
     void Awake()
     {
         instence = this;
+        // First launch: ride 1, colour 1 and order 1 are owned, ride 1 is equipped, and music and
+        // sound are on.
+        if (PlayerPrefs.GetInt("selectedcar") == 0)
+        {
+            PlayerPrefs.SetInt("car1", 1);
+            PlayerPrefs.SetInt("color1", 1);
+            PlayerPrefs.SetInt("unlocklevel", 1);
+            PlayerPrefs.SetInt("selectedcar", 1);
+            PlayerPrefs.SetInt("music", 1);
+            PlayerPrefs.SetInt("sound", 1);
+        }
     }
 
     /// <summary>

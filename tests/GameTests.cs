@@ -79,4 +79,133 @@ public class GameTests
         Assert.Contains("riderName_Text \"Tony\"", shown[1]);
         Assert.Contains("employeenumber = 7\nfinalage = 23\nfinalname = Tony\n", output.Split("> prefs")[1]);
     }
+
+    [Fact]
+    public void SettingsAreSavedAndRestoredOnTheNextOpening_LinksOpen()
+    {
+        const string open = "settingDialog_UI.SetActive true\nmainMenu_UI.SetActive false\nMainMenuCameraControl.MoveToTarget 7\nwait 0.1\nshow";
+        string output = Play(Menu, open, "toggle low on", "SettingScript.QualityToggleChange low",
+            "toggle musicToggle off", "SettingScript.MusicToggle_OnClick", "toggle soundToggle off", "SettingScript.SoundToggle_OnClick",
+            "SettingScript.RateUs_Button_OnClick", "SettingScript.MoreGame_Button_OnClick", "SettingScript.Privacy_Button_OnClick",
+            "SettingScript.SettingBackButton_OnClick", "show",
+            "MainMenuScript.LevelSelectButton_OnClick 9", "wait 1", "LevelSelectionScript.StartButton_OnClick", "wait 12",
+            "GamePlayScript.MainMenuButton_OnClick", "wait 12", open);
+        var shown = Shows(output);
+        Assert.Contains("low off\n    medium off\n    high on\n  musicToggle on\n  soundToggle on\n", shown[0]);
+        Assert.Contains("mainMenu_Track playing menuMusic", shown[0]);
+        Assert.Contains("\nmainMenu_UI\n", shown[1]);
+        Assert.Contains("mainMenu_Track muted", shown[1]);
+        Assert.Contains("volume 0, quality 0", shown[1]);
+        Assert.Contains("low on\n    medium off\n    high off\n  musicToggle off\n  soundToggle off\n", shown[2]);
+        Assert.Contains("mainMenu_Track muted", shown[2]);
+        Assert.Contains("volume 0, quality 0", shown[2]);
+        Assert.Equal(3, output.Split("OpenURL https://example.com/").Length - 1);
+    }
+
+    [Fact]
+    public void CharacterColours_OwnedEquips_NotOwnedIsComingSoon()
+    {
+        var shown = Shows(Play(Menu, "MainMenuScript.CharacterButton_OnClick 6", "wait 1", "CharacterSelectionScript.InitialValue",
+            "CharacterSelectionScript.PressedColorButton_OnClick 1", "show", "CharacterSelectionScript.PressedColorButton_OnClick 2", "show",
+            "CharacterSelectionScript.CancelComingSoon_Dialog", "show", "CharacterSelectionScript.ComingSoonButton_OnClick", "show"));
+        Assert.Contains("equipImage", shown[0]);
+        Assert.DoesNotContain("comingSoon", shown[0]);
+        Assert.DoesNotContain("equipImage", shown[1]);
+        Assert.Contains("comingSoon_Button button\n  comingSoon_Dailog\n", shown[1]);
+        Assert.DoesNotContain("comingSoon_Dailog", shown[2]);
+        Assert.Contains("comingSoon_Dailog", shown[3]);
+    }
+
+    [Fact]
+    public void RideShowroom_TypesAndLockedAndEquippedRides()
+    {
+        string output = Play(Menu, "MainMenuScript.RideSelectButton_OnClick 1", "wait 1", "show",
+            "RideSelectionScript.PressedCarButton_OnClick 2", "show", "RideSelectionScript.EquipButton_OnClick",
+            "MainMenuScript.RideSelectButton_OnClick 3", "show");
+        var shown = Shows(output);
+        Assert.Contains("  equipImage image\n", shown[0]);
+        Assert.DoesNotContain("equipButton", shown[0]);
+        Assert.DoesNotContain("lockedImage1 image\n", shown[0]);
+        Assert.Contains("lockedImage2 image\n", shown[0]);
+        Assert.Contains("vehicleName \"Ride 1\"", shown[0]);
+        Assert.Contains("cycleScroller", shown[0]);
+        Assert.Contains("comingSoon_Button", shown[1]);
+        Assert.DoesNotContain("equip", shown[1]);
+        Assert.Contains("\nCars2\n", shown[1]);
+        Assert.DoesNotContain("\nCars1\n", shown[1]);
+        Assert.Contains("Ëquip Car Number is: 1", output);
+        Assert.Contains("vehicleName \"Ride 6\"", shown[2]);
+        Assert.Contains("carScroller", shown[2]);
+        Assert.Contains("comingSoon_Button", shown[2]);
+    }
+
+    [Fact]
+    public void OrderSelection_LockedOrder_Paging_StartLoadsGamePlay()
+    {
+        string output = Play(Menu, "MainMenuScript.LevelSelectButton_OnClick 9", "wait 1", "LevelSelectionScript.PressedLeveButton_OnClick 2", "show",
+            "LevelSelectionScript.Locked_OKBUtton_OnClick", "LevelSelectionScript.NextButton_OnClick", "LevelSelectionScript.NextButton_OnClick",
+            "wait 0.6", "show", "LevelSelectionScript.NextButton_OnClick", "wait 0.6", "show", "LevelSelectionScript.PreviousButton_OnClick",
+            "wait 0.6", "show", "LevelSelectionScript.StartButton_OnClick", "wait 3", "show", "wait 10");
+        var shown = Shows(output);
+        Assert.Contains("\n  lockDialog\n", shown[0]);
+        Assert.Contains("levelNumber_Text \"Order# 1\"", shown[0]);
+        Assert.DoesNotContain("locked_Images1 image", shown[0]);
+        Assert.Contains("locked_Images2 image", shown[0]);
+        Assert.DoesNotContain("lockDialog", shown[1]);
+        Assert.Contains("levelImage_Child image at (-950.0, 0.0, 0.0)", shown[1]);
+        Assert.Contains("prevLevel_Button button\n  nextLevel_Button button\n", shown[1]);
+        Assert.Contains("levelImage_Child image at (-1900.0, 0.0, 0.0)", shown[2]);
+        Assert.Contains("nextLevel_Button button disabled", shown[2]);
+        Assert.Contains("levelImage_Child image at (-950.0, 0.0, 0.0)", shown[3]);
+        Assert.Contains("prevLevel_Button button\n  nextLevel_Button button\n", shown[3]);
+        Assert.Contains("loadingParent", shown[4]);
+        Assert.Contains("Scene: GamePlay", output);
+    }
+
+    [Fact]
+    public void FreshStartPlaysOrder1WithRide1AtItsSpawnPoint_ClockRunsAfterOk()
+    {
+        var shown = Shows(Play(Order1, "show", "wait 5", Ok, "wait 10", "show"));
+        Assert.Contains("objectiveTitle_Text \"Order#1\"\n  objective_Text \"THIS IS YOUR FIRST DAY", shown[0]);
+        Assert.Contains("\nVehicles1 at (100.0, 0.0, 50.0)", shown[0]);
+        Assert.DoesNotContain("gamePlay_UI", shown[0]);
+        Assert.Contains("miniMap_Canvas hidden", shown[0]);
+        Assert.DoesNotContain("objective_Dialog_UI", shown[1]);
+        Assert.Contains("timer_Text \"00:50\"", shown[1]);
+        Assert.Contains("\nvehicles_UI1\n", shown[1]);
+        Assert.Contains("\nminiMap_Canvas\n", shown[1]);
+    }
+
+    [Fact]
+    public void PauseHoldsTheClock_ResumeRestartAndMainMenu()
+    {
+        string output = Play(Order1, Ok, "GamePlayScript.PauseButton_OnClick", "wait 5", "show", "GamePlayScript.ResumeButton_OnClick",
+            "wait 2", "show", "GamePlayScript.PauseButton_OnClick", "GamePlayScript.RestartButton_OnClick", "wait 12", "show",
+            Ok, "GamePlayScript.PauseButton_OnClick", "GamePlayScript.MainMenuButton_OnClick", "wait 12", "show");
+        var shown = Shows(output);
+        Assert.Contains("\npause_Dialog_UI\n", shown[0]);
+        Assert.Contains("timeScale 0", shown[0]);
+        Assert.Contains("timer_Text \"00:58\"", shown[1]);
+        Assert.Contains("timeScale 1", shown[1]);
+        Assert.Equal(3, output.Split("Scene: GamePlay").Length);
+        Assert.Contains("objectiveTitle_Text \"Order#1\"", shown[2]);
+        Assert.Contains("\nmainMenu_UI\n", shown[3]);
+        Assert.DoesNotContain("loadingParent", shown[3]);
+        Assert.DoesNotContain("profileDialog_UI", shown[3]);
+        Assert.Contains("mainMenu_Track playing menuMusic", shown[3]);
+    }
+
+    [Fact]
+    public void ClockAtZeroOffersARevive_ThenWithoutAVideoTheOrderIsLate()
+    {
+        string output = Play(Order1, Ok, "wait 60", "show", "wait 5", "GameOverScript.Revive_Yes", "wait 1", "show", "wait 45", "show");
+        var shown = Shows(output);
+        Assert.Contains("\nrevive_Dialog\n", shown[0]);
+        Assert.Contains("timeScale 0", shown[0]);
+        Assert.DoesNotContain("revive_Dialog", shown[1]);
+        Assert.Contains("timer_Text \"00:44\"", shown[1]);
+        Assert.Contains("gameOverTitle_Text \"YOU ARE LATE!\"", shown[2]);
+        Assert.Contains("missionReward_Text \"0\"", shown[2]);
+        Assert.DoesNotContain("next_Button", shown[2]);
+    }
 }
