@@ -208,4 +208,32 @@ public class GameTests
         Assert.Contains("missionReward_Text \"0\"", shown[2]);
         Assert.DoesNotContain("next_Button", shown[2]);
     }
+
+    [Fact]
+    public void DeliveryPointDeliversTheOrder_OnlyInPlay()
+    {
+        string output = Play(Order1, "stay DeliveryPoint", "wait 2", "show", Ok, "stay DeliveryPoint", "wait 1.5", "show", "prefs",
+            "GameOverScript.NextButton_OnClick", "wait 12", "show");
+        var shown = Shows(output);
+        Assert.Contains("\nobjective_Dialog_UI\n", shown[0]);
+        Assert.Contains("gameOverTitle_Text \"ORDER DELIVERED\"", shown[1]);
+        Assert.Contains("missionReward_Text \"500\"", shown[1]);
+        Assert.Contains("\n  next_Button button\n", shown[1]);
+        Assert.Contains("cash = 500\n", output);
+        Assert.Contains("unlocklevel = 2\n", output);
+        Assert.Contains("objectiveTitle_Text \"Order#2\"", shown[2]);
+    }
+
+    [Fact]
+    public void WaterFailsTheOrderWithoutReward()
+    {
+        string output = Play(Order1, Ok, "stay Water", "wait 1.5", "show", "prefs");
+        string shown = Shows(output)[0];
+        Assert.Contains("gameOverTitle_Text \"LEVEL FAILED!\"", shown);
+        Assert.Contains("You destroy pizzas into water", shown);
+        Assert.Contains("missionReward_Text \"0\"", shown);
+        Assert.DoesNotContain("next_Button", shown);
+        Assert.Contains("cash = 0\n", output);
+        Assert.Contains("unlocklevel = 1\n", output);
+    }
 }
