@@ -61,9 +61,12 @@ public class LevelSelectionScript : MonoBehaviour {
         {
             currentLevelNumber = GameConstants.levelNo;
         }
+        // After the last order is delivered levelNo and "unlocklevel" are 11: the selection stays
+        // on the last order, with every order unlocked.
+        currentLevelNumber = Mathf.Min(currentLevelNumber, locked_Images.Length);
 
         // UIControl.Awake unlocks order 1 on the first launch; deliveries unlock the others.
-        UnLockedLevelNumber = PlayerPrefs.GetInt("unlocklevel");
+        UnLockedLevelNumber = Mathf.Min(PlayerPrefs.GetInt("unlocklevel"), locked_Images.Length);
         Debug.Log(UnLockedLevelNumber);
         RemoveLockImages();
         ChangeSpecification();
@@ -181,8 +184,8 @@ public class LevelSelectionScript : MonoBehaviour {
 
     void RemoveLockImages()
     {
-        // This hides the lock on orders 1 to UnLockedLevelNumber. locked_Images needs at least
-        // that many entries, and completing order 10 stores 11.
+        // This hides the lock on orders 1 to UnLockedLevelNumber, which InitialValue keeps within
+        // locked_Images.
         for (int i = 1; i <= UnLockedLevelNumber; i++)
         {
             locked_Images[i - 1].SetActive(false);

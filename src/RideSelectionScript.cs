@@ -218,6 +218,7 @@ public class RideSelectionScript : MonoBehaviour {
                 ChangeCar_Specification(3);
                 CheckSelectedLevel(3);
                 currentCar = 3;
+                CheckVehicleLooking(3);
                 break;
             case 3:
                 cycleScroller.SetActive(false);

@@ -140,6 +140,15 @@ public class GameTests
     }
 
     [Fact]
+    public void BikesWithBike3LockedShowComingSoonAndNoEquip()
+    {
+        string shown = Shows(Play(Menu, "MainMenuScript.RideSelectButton_OnClick 2", "wait 1", "show"))[0];
+        Assert.Contains("vehicleName \"Ride 3\"", shown);
+        Assert.Contains("comingSoon_Button", shown);
+        Assert.DoesNotContain("equip", shown);
+    }
+
+    [Fact]
     public void OrderSelection_LockedOrder_Paging_StartLoadsGamePlay()
     {
         string output = Play(Menu, "MainMenuScript.LevelSelectButton_OnClick 9", "wait 1", "LevelSelectionScript.PressedLeveButton_OnClick 2", "show",
@@ -235,5 +244,18 @@ public class GameTests
         Assert.DoesNotContain("next_Button", shown);
         Assert.Contains("cash = 0\n", output);
         Assert.Contains("unlocklevel = 1\n", output);
+    }
+
+    [Fact]
+    public void AfterTheLastOrderTheSelectionOpensOnOrder10WithAllUnlocked()
+    {
+        string deliver = Ok + "\nstay DeliveryPoint\nwait 1.5";
+        string allOrders = string.Join("\nGameOverScript.NextButton_OnClick\nwait 12\n", Enumerable.Repeat(deliver, 10));
+        string output = Play(Order1, allOrders, "GameOverScript.MainMenuButton_OnClick", "wait 12",
+            "MainMenuScript.LevelSelectButton_OnClick 9", "wait 1", "show", "LevelSelectionScript.StartButton_OnClick", "wait 12", "show");
+        var shown = Shows(output);
+        Assert.Contains("levelNumber_Text \"Order# 10\"", shown[0]);
+        Assert.DoesNotContain("locked_Images", shown[0]);
+        Assert.Contains("objectiveTitle_Text \"Order#10\"", shown[1]);
     }
 }
