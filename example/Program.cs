@@ -173,8 +173,12 @@ static class Program
         ui.profile_Animation.clips["ProfileShowing"] = new AnimationState();
         var camera = Find("MainMenuCameraControl").GetComponent<MainMenuCameraControl>();
         for (int i = 0; i < 11; i++) camera.views[i].position = new Vector3(10 * i, 2, -10);
-        for (int i = 1; i <= 13; i++) Obj("carButton" + i, Find("rideSelection_UI").transform).AddComponent<Button>();
-        for (int i = 1; i <= 10; i++) Obj("levelButton" + i, Find("levelImage_Child").transform).AddComponent<Button>();
+        // Each lock image sits on its ride's or order's button; the ride buttons are in their five groups.
+        string[] groups = { "cycleScroller", "bikeScroller", "carScroller", "vanScroller", "droneScroller" };
+        for (int i = 1; i <= 13; i++)
+            Find("lockedImage" + i).transform.SetParent(Obj("carButton" + i, Find(groups[new[] { 0, 0, 1, 1, 1, 2, 2, 2, 2, 3, 3, 4, 4 }[i - 1]]).transform).AddComponent<Button>().transform);
+        for (int i = 1; i <= 10; i++)
+            Find("locked_Images" + i).transform.SetParent(Obj("levelButton" + i, Find("levelImage_Child").transform).AddComponent<Button>().transform);
         for (int i = 1; i <= 4; i++) Obj("colorButton" + i, Find("characterSelection_UI").transform).AddComponent<Button>();
     }
 

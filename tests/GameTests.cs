@@ -121,19 +121,19 @@ public class GameTests
     {
         string output = Play(Menu, "MainMenuScript.RideSelectButton_OnClick 1", "wait 1", "show",
             "RideSelectionScript.PressedCarButton_OnClick 2", "show", "RideSelectionScript.EquipButton_OnClick",
-            "MainMenuScript.RideSelectButton_OnClick 3", "show");
+            "MainMenuScript.RideSelectButton_OnClick 3", "show", "prefs");
         var shown = Shows(output);
         Assert.Contains("  equipImage image\n", shown[0]);
         Assert.DoesNotContain("equipButton", shown[0]);
-        Assert.DoesNotContain("lockedImage1 image\n", shown[0]);
-        Assert.Contains("lockedImage2 image\n", shown[0]);
+        Assert.Contains("cycleScroller\n    carButton1 button\n    carButton2 button\n      lockedImage2 image\n", shown[0]);
         Assert.Contains("vehicleName \"Ride 1\"", shown[0]);
-        Assert.Contains("cycleScroller", shown[0]);
+
         Assert.Contains("comingSoon_Button", shown[1]);
         Assert.DoesNotContain("equip", shown[1]);
         Assert.Contains("\nCars2\n", shown[1]);
         Assert.DoesNotContain("\nCars1\n", shown[1]);
         Assert.Contains("Ëquip Car Number is: 1", output);
+        Assert.Contains("selectedcar = 1\n", output);
         Assert.Contains("vehicleName \"Ride 6\"", shown[2]);
         Assert.Contains("carScroller", shown[2]);
         Assert.Contains("comingSoon_Button", shown[2]);
