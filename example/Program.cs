@@ -185,9 +185,12 @@ static class Program
     static GameObject Obj(string name, Transform parent = null)
     {
         var o = new GameObject(name, parent);
-        o.SetActive(!Hidden.Contains(name.TrimEnd("0123456789".ToCharArray())));
+        o.SetActive(!Hidden.Contains(Kind(name)));
         return o;
     }
+
+    /// <summary>The field that an object is named after: its name without an array element's number.</summary>
+    static string Kind(string name) => name.TrimEnd("0123456789".ToCharArray());
 
     /// <summary>A script on its own object (or on host); its fields' new objects go under panel.</summary>
     static T Script<T>(string panel, GameObject host = null) where T : MonoBehaviour, new()
@@ -201,10 +204,11 @@ static class Program
     static void WireAll()
     {
         foreach (var (script, panel) in scripts)
+        {
+            var parent = panel == null ? null : Find(panel);
             foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(script) == null))
             {
                 var type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-                var parent = panel == null ? null : Find(panel);
                 if (!f.FieldType.IsArray)
                 {
                     f.SetValue(script, Make(type, f.Name, parent));
@@ -214,6 +218,7 @@ static class Program
                 for (int i = 0; i < items.Length; i++) items.SetValue(Make(type, f.Name + (i + 1), parent), i);
                 f.SetValue(script, items);
             }
+        }
         scripts.Clear();
     }
 
@@ -232,7 +237,7 @@ static class Program
             return asset;
         }
         name = Alias.GetValueOrDefault(name, name);
-        if (Under.TryGetValue(name.TrimEnd("0123456789".ToCharArray()), out string under)) panel = under == "" ? null : Find(under);
+        if (Under.TryGetValue(Kind(name), out string under)) panel = under == "" ? null : Find(under);
         var o = Engine.objects.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase)
             && (g.transform.parent == null || panel != null && Within(g, panel))) ?? Obj(name, panel?.transform);
         if (type == typeof(GameObject))

@@ -25,16 +25,13 @@ public class Countdown : MonoBehaviour
         {
             return;
         }
-        timeLeft -= Time.deltaTime;
-        if (timeLeft <= 0)
-        {
-            timeLeft = 0;
-            running = false;
-            ShowTime();
-            GameManager._instence._GameOverScript.FailChecker();
-            return;
-        }
+        timeLeft = System.Math.Max(0, timeLeft - Time.deltaTime);
         ShowTime();
+        if (timeLeft == 0)
+        {
+            running = false;
+            GameManager._instence._GameOverScript.FailChecker();
+        }
     }
 
     void ShowTime()

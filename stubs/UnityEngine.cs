@@ -93,28 +93,27 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion rotation;
 
-        public Transform parent => parentTransform;
+        public Transform parent { get; private set; }
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Keeps the world position, as the engine does.</summary>
         public void SetParent(Transform newParent)
         {
             var world = position;
-            parentTransform?.children.Remove(this);
-            parentTransform = newParent;
+            parent?.children.Remove(this);
+            parent = newParent;
             newParent?.children.Add(this);
             position = world;
         }
 
         public Vector3 position
         {
-            get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
-            set => localPosition = parentTransform == null ? value : value - parentTransform.position;
+            get => parent == null ? localPosition : parent.position + localPosition;
+            set => localPosition = parent == null ? value : value - parent.position;
         }
 
         public Vector3 eulerAngles
