@@ -57,19 +57,19 @@ public class ProfileScript : MonoBehaviour
     {
         _SoundManagerScript.PlayAudioClip("buttonClick");
         UIControl.instence._SoundManagerScript.PlayAudioClip("buttonClick");
-        // Empty fields keep their previously saved value. Age and employee number go through
-        // int.Parse, which throws on non-numeric or out-of-range text.
+        // Empty fields keep their previously saved value, as do an age or employee number that
+        // isn't a whole number within int's range.
         if (name_InputField.text !=string.Empty)
         {
             PlayerPrefs.SetString("finalname", name_InputField.text);
         }
-        if (age_InputField.text != string.Empty)
+        if (int.TryParse(age_InputField.text, out int age))
         {
-            PlayerPrefs.SetInt("finalage", int.Parse( age_InputField.text));
+            PlayerPrefs.SetInt("finalage", age);
         }
-        if (employeeNumber_InputField.text != string.Empty)
+        if (int.TryParse(employeeNumber_InputField.text, out int employeeNumber))
         {
-            PlayerPrefs.SetInt("employeenumber", int.Parse(employeeNumber_InputField.text));
+            PlayerPrefs.SetInt("employeenumber", employeeNumber);
         }
         UIControl.instence.riderName_Text.text = PlayerPrefs.GetString("finalname");
         CloseProfileDialog();

@@ -283,8 +283,8 @@ public class RideSelectionScript : MonoBehaviour {
     }
     public void RemoveLock_Images()
     {
-        // Checks cars 1 to Length-1, and lockedImage[a-1] belongs to car a.
-        for(int a=1; a< lockedImage_Lenght; a++)
+        // Checks cars 1 to Length, and lockedImage[a-1] belongs to car a.
+        for(int a=1; a<= lockedImage_Lenght; a++)
         {
             if(PlayerPrefs.GetInt("car"+a)==1)
             {
