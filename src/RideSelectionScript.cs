@@ -59,8 +59,8 @@ public class RideSelectionScript : MonoBehaviour {
     public GameObject carScroller;
     public GameObject vanScroller;
     public GameObject droneScroller;
-    int carlen;
-    int lockedImage_Lenght;
+    int lastCarIndex;
+    int lockedImage_Length;
     
     // Use this for initialization
     void Start ()
@@ -68,8 +68,8 @@ public class RideSelectionScript : MonoBehaviour {
         // Starts as the equipped car; UIControl.Awake equips car 1 on the first launch.
         currentCar = PlayerPrefs.GetInt("selectedcar");
         // Highest valid index into Cars, used as an inclusive loop bound.
-        carlen = Cars.Length-1;
-        lockedImage_Lenght = lockedImage.Length;
+        lastCarIndex = Cars.Length-1;
+        lockedImage_Length = lockedImage.Length;
         InitialValue();
     }
     void InitialValue()
@@ -91,7 +91,7 @@ public class RideSelectionScript : MonoBehaviour {
             needToChangeHover = true;
             equipButton.SetActive(true);
             comingSoon_Button.SetActive(false);
-            CheckSelectedLevel(carIndex);
+            CheckSelectedCar(carIndex);
             currentCar = carIndex;
         }
         else
@@ -141,7 +141,7 @@ public class RideSelectionScript : MonoBehaviour {
     /// <summary>
     /// Shows the equipped badge if this car is the saved selection, otherwise the equip button.
     /// </summary>
-    void CheckSelectedLevel(int carNumber)
+    void CheckSelectedCar(int carNumber)
     {
         if(PlayerPrefs.GetInt("selectedcar")== carNumber)
         {
@@ -157,10 +157,10 @@ public class RideSelectionScript : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Run this after CheckSelectedLevel. For a locked car it hides the equip button and badge that
-    /// CheckSelectedLevel may have shown.
+    /// Run this after CheckSelectedCar. For a locked car it hides the equip button and badge that
+    /// CheckSelectedCar may have shown.
     /// </summary>
-    void CheckVehicleLooking(int carNumber)
+    void CheckVehicleLocked(int carNumber)
     {
         if(PlayerPrefs.GetInt("car"+carNumber)==1)
         {
@@ -183,7 +183,7 @@ public class RideSelectionScript : MonoBehaviour {
         UIControl.instence._CameraControl.MoveToTarget(targetNumber);
 
         needToChangeHover = true;
-        for(int a=0; a<= carlen; a++)
+        for(int a=0; a<= lastCarIndex; a++)
         {
             Cars[a].SetActive(false);
         }
@@ -204,9 +204,9 @@ public class RideSelectionScript : MonoBehaviour {
                 droneScroller.SetActive(false);
 
                 ChangeCar_Specification(1);
-                CheckSelectedLevel(1);
+                CheckSelectedCar(1);
                 currentCar = 1;
-                CheckVehicleLooking(1);
+                CheckVehicleLocked(1);
                 break;
             case 2:
                 cycleScroller.SetActive(false);
@@ -216,9 +216,9 @@ public class RideSelectionScript : MonoBehaviour {
                 droneScroller.SetActive(false);
 
                 ChangeCar_Specification(3);
-                CheckSelectedLevel(3);
+                CheckSelectedCar(3);
                 currentCar = 3;
-                CheckVehicleLooking(3);
+                CheckVehicleLocked(3);
                 break;
             case 3:
                 cycleScroller.SetActive(false);
@@ -228,9 +228,9 @@ public class RideSelectionScript : MonoBehaviour {
                 droneScroller.SetActive(false);
 
                 ChangeCar_Specification(6);
-                CheckSelectedLevel(6);                
+                CheckSelectedCar(6);                
                 currentCar =6;
-                CheckVehicleLooking(6);
+                CheckVehicleLocked(6);
                 break;
             case 4:
                 cycleScroller.SetActive(false);
@@ -240,9 +240,9 @@ public class RideSelectionScript : MonoBehaviour {
                 droneScroller.SetActive(false);
 
                 ChangeCar_Specification(10);
-                CheckSelectedLevel(10);
+                CheckSelectedCar(10);
                 currentCar = 10;
-                CheckVehicleLooking(10);
+                CheckVehicleLocked(10);
                 break;
             case 5:
                 cycleScroller.SetActive(false);
@@ -252,9 +252,9 @@ public class RideSelectionScript : MonoBehaviour {
                 droneScroller.SetActive(true);
 
                 ChangeCar_Specification(12);
-                CheckSelectedLevel(12);
+                CheckSelectedCar(12);
                 currentCar = 12;
-                CheckVehicleLooking(12);
+                CheckVehicleLocked(12);
                 break;
         }
     }
@@ -270,21 +270,21 @@ public class RideSelectionScript : MonoBehaviour {
         }
     }
     /// <summary>
-    /// myCarIndex is 1-based. A value of 0, or one above the array size, throws
+    /// carNumber is 1-based. A value of 0, or one above the array size, throws
     /// IndexOutOfRangeException.
     /// </summary>
-    void ChangeCar_Specification(int myCarIndex)
+    void ChangeCar_Specification(int carNumber)
     {
-        vehicleName.text = carSpecification[myCarIndex-1].name;
-        power_Text.text = carSpecification[myCarIndex - 1].power;
-        speed_Text.text = carSpecification[myCarIndex - 1].speed;
-        weight_Text.text = carSpecification[myCarIndex - 1].weight;
+        vehicleName.text = carSpecification[carNumber-1].name;
+        power_Text.text = carSpecification[carNumber - 1].power;
+        speed_Text.text = carSpecification[carNumber - 1].speed;
+        weight_Text.text = carSpecification[carNumber - 1].weight;
 
     }
     public void RemoveLock_Images()
     {
         // Checks cars 1 to Length, and lockedImage[a-1] belongs to car a.
-        for(int a=1; a<= lockedImage_Lenght; a++)
+        for(int a=1; a<= lockedImage_Length; a++)
         {
             if(PlayerPrefs.GetInt("car"+a)==1)
             {
@@ -299,7 +299,7 @@ public class RideSelectionScript : MonoBehaviour {
         Debug.Log("Ëquip Car Number is: " + currentCar);
         // Persists the choice, and Start reads it back as the initial currentCar.
         PlayerPrefs.SetInt("selectedcar", currentCar);
-        CheckSelectedLevel(currentCar);
+        CheckSelectedCar(currentCar);
     }
     public void ComingSoonButton_OnClick()
     {
