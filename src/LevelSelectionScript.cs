@@ -31,7 +31,7 @@ public class LevelSelectionScript : MonoBehaviour {
     int currentCash;
 
     int currentLevelNumber;
-    int ii;
+    int pageIndex;
 
     bool needToChangeHover;
     bool readyToClick = true;
@@ -91,15 +91,15 @@ public class LevelSelectionScript : MonoBehaviour {
         soundManager_Script.PlayAudioClip("buttonClick");
         prevLevel_Button.GetComponent<Button>().interactable = true;
 
-        // ii is the page index, 0 to 2. Each page step slides the strip 950 local units.
-        if (ii < 2)
+        // pageIndex runs from 0 to 2. Each page step slides the strip 950 local units.
+        if (pageIndex < 2)
         {
             // readyToClick blocks paging while the 0.5 s tween runs. iTween calls makeReadyToClick
             // by name when the tween ends, so that method must keep its name.
             if (readyToClick)
             {
-                ii++;
-                if (ii == 2)
+                pageIndex++;
+                if (pageIndex == 2)
                 {
                     nextLevel_Button.GetComponent<Button>().interactable = false;
                 }
@@ -116,12 +116,12 @@ public class LevelSelectionScript : MonoBehaviour {
         soundManager_Script.PlayAudioClip("buttonClick");
         nextLevel_Button.GetComponent<Button>().interactable = true;
 
-        if (ii > 0)
+        if (pageIndex > 0)
         {
             if (readyToClick)
             {
-                ii--;
-                if (ii == 0)
+                pageIndex--;
+                if (pageIndex == 0)
                 {
                     prevLevel_Button.GetComponent<Button>().interactable = false;
                 }
@@ -140,16 +140,16 @@ public class LevelSelectionScript : MonoBehaviour {
         readyToClick = true;
     }
 
-    public void PressedLeveButton_OnClick(int pressedLeveNumber)
+    public void PressedLeveButton_OnClick(int pressedLevelNumber)
     {
         soundManager_Script.PlayAudioClip("buttonClick");
         // Only unlocked orders change the selection. A locked one shows the dialog and leaves
         // currentLevelNumber unchanged.
-        if (pressedLeveNumber <= UnLockedLevelNumber)
+        if (pressedLevelNumber <= UnLockedLevelNumber)
         {
             needToChangeHover = true;
-            this.currentLevelNumber = pressedLeveNumber;
-            levelBig_Image.GetComponent<Image>().sprite = levelBig_Sprite[pressedLeveNumber - 1];
+            this.currentLevelNumber = pressedLevelNumber;
+            levelBig_Image.GetComponent<Image>().sprite = levelBig_Sprite[pressedLevelNumber - 1];
             ChangeSpecification();
         }
         else
