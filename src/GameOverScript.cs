@@ -116,8 +116,8 @@ public class GameOverScript : MonoBehaviour {
             PlayerPrefs.SetInt("unlocklevel", GameConstants.levelNo);
         }
 
-        // There are 10 orders, so after the last one there is no next level.
-        if (GameConstants.levelNo > 10)
+        // After the last order there is no next level.
+        if (GameConstants.levelNo > LevelConstants.levelObjective.Length)
         {
             next_Button.SetActive(false);
         }
